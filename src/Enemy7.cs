@@ -1,0 +1,84 @@
+using UnityEngine;
+						
+/// <summary>
+/// Bobbing obstacle using the box near-miss test of Enemy6, worth 40.
+/// </summary>
+public class Enemy7 : MonoBehaviour {
+	bool up;
+	bool check1;
+	bool check2;
+	bool check3;
+	
+	void Start () {
+		up = true;
+		check1 = true;
+		check2 = false;
+		check3 = true;
+	}
+	void OnTriggerEnter(Collider collision) {
+		if(collision.gameObject.tag == "Player"){
+			check1 = false;		
+		}
+	}
+
+		
+	void Update () {
+
+		if (Blood.bleed > 0) {
+			transform.Translate (Vector3.left * (3 + EnemyTurnUp.speed) * Time.deltaTime);
+			
+			if (transform.localPosition.x < -2){
+				check1 = true;
+				check2 = false;
+				check3 = true;
+				transform.Recycle();
+				
+			}
+			// Here up means moving down; the names are inverted relative to direction.
+			if(up){
+				transform.Translate (Vector3.down * 1 * Time.deltaTime);
+			}
+			
+			if (!up){
+				transform.Translate (Vector3.up  * 1 * Time.deltaTime);
+			}
+			
+			// Reversal at y 4 and y 2 keeps the bob between those heights at 1 unit per second.
+			if (transform.localPosition.y >= 4){
+				up = true;
+			}
+			
+			if (transform.localPosition.y <= 2){
+				up = false;
+			}
+			
+			// The box is measured from the current bobbing position, so the zone moves with it.
+			if (Player.PlayerPosition.x - transform.localPosition.x > -0.7f){
+				if (Player.PlayerPosition.x - transform.localPosition.x < 0.6f){
+					if (Player.PlayerPosition.y - transform.localPosition.y > -0.8f){
+						if (Player.PlayerPosition.y - transform.localPosition.y < 1.8f){
+							check2 = true;
+							check3 = true;
+						}
+					}
+				}
+			}
+			
+			if (Player.PlayerPosition.y - transform.localPosition.y > 1.8f ||
+			    Player.PlayerPosition.y - transform.localPosition.y < -0.8f){
+				if(check1 && check2 && check3) {
+					Score.score += 40;
+					GameObject.Find ("40").transform.localPosition = new Vector3(Player.PlayerPosition.x -0.4f, 
+					                                                         Player.PlayerPosition.y, -0.6f);
+					check3 = false;
+					Sound.Instance.NearMiss();
+					Sound.Instance.NearMissSound();
+					if (Player.nearmisscount < PlayerPrefs.GetInt("NearMiss")) {
+						Player.nearmisscount++;
+						PlayerPrefs.SetInt("Target2", Player.nearmisscount);
+					}
+				}
+			}
+		}
+	}
+}
