@@ -1,0 +1,18 @@
+using UnityEngine;
+						
+/// <summary>
+/// Low obstacle of MyStep2 and MyStep5: it scrolls and is recycled off screen. No near-miss award.
+/// </summary>
+public class Enemy10 : MonoBehaviour {
+
+	void Update () {
+
+		if (Blood.bleed > 0) {
+			transform.Translate (Vector3.left * (3 + EnemyTurnUp.speed) * Time.deltaTime);
+			
+			if (transform.localPosition.x < -2){
+				transform.Recycle();
+			}
+		}
+	}
+}
