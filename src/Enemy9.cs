@@ -28,8 +28,10 @@ public class Enemy9 : MonoBehaviour {
 		if (Blood.bleed > 0) {
 			transform.Translate (Vector3.left * (3 + EnemyTurnUp.speed) * Time.deltaTime);
 			
-			// Flags are not reset before Recycle, so a reused instance keeps its previous state.
 			if (transform.localPosition.x < -2){
+				check1 = true;
+				check2 = false;
+				check3 = true;
 				transform.Recycle();		
 			}
 			

@@ -81,8 +81,8 @@ namespace UnityEngine
     public static class Application
     {
         public static string loadedLevelName { get; internal set; }
-        /// <summary>Set by Quit, for the host to end the game.</summary>
-        public static bool quitting { get; internal set; }
+        /// <summary>Set by Quit, for the host to end the game; the host may clear it.</summary>
+        public static bool quitting { get; set; }
 
         public static void LoadLevel(string name) { Engine.levelAsked = name; }
         public static void Quit() { quitting = true; }
