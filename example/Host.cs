@@ -48,7 +48,7 @@ public static class Host
     public static string Show()
     {
         var text = new StringBuilder("scene " + Application.loadedLevelName);
-        if (new System.Collections.Generic.List<GameObject>(Engine.Objects).Find(o => o.GetComponent<Blood>() != null) != null) text.Append(", health " + Blood.bleed.ToString("f2", CultureInfo.InvariantCulture));
+        if (GameObject.Find("Blood") != null) text.Append(", health " + Blood.bleed.ToString("f2", CultureInfo.InvariantCulture));
         text.AppendLine();
         foreach (GameObject o in Engine.Objects)
         {
