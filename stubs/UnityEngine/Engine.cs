@@ -80,7 +80,7 @@ namespace UnityEngine
                 foreach (GameObject other in objects.ToArray())
                 {
                     Collider b = other.collider;
-                    if (other == body || b == null || bodies.IndexOf(other) >= 0 && bodies.IndexOf(other) < i) continue;
+                    if (other == body || b == null || bodies.IndexOf(other, 0, i) >= 0) continue;
                     var pair = (a, b);
                     if (!(body.activeSelf && other.activeSelf && a.enabled && b.enabled && Overlap(a, b)))
                     {
