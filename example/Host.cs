@@ -10,7 +10,7 @@ using UnityEngine;
 public static class Host
 {
     public const float Step = 1f / 60;
-    public static float screenWidth = 960, screenHeight = 640;
+    public static int screenWidth = 960, screenHeight = 640;
 
     public static void Register()
     {

@@ -8,7 +8,7 @@ public class CameraController : MonoBehaviour {
 		mainCamera = gameObject.GetComponent<tk2dCamera> ();
         // Picks FitHeight when the screen is at least as wide as 2:3 portrait, and FitWidth for
         // narrower screens.
-        if (camera.pixelWidth / camera.pixelHeight >= 2f / 3f) {
+        if ((float)camera.pixelWidth / camera.pixelHeight >= 2f / 3f) {
 			mainCamera.resolutionOverride [0].autoScaleMode = tk2dCameraResolutionOverride.AutoScaleMode.FitHeight;
 		} else {
 			mainCamera.resolutionOverride [0].autoScaleMode = tk2dCameraResolutionOverride.AutoScaleMode.FitWidth;

@@ -57,6 +57,7 @@ public class Story : MonoBehaviour
 		SoundSource1.Stop();
 		
 		yield return new WaitForSeconds(2f);
+		if(isOver) yield break;
 		isOver = true;
 		black.gameObject.SetActive(true);
 		black.color = new Color(1, 1, 1,0);

@@ -26,11 +26,17 @@ public class MenuTests : GameTest
         Assert.InRange(Obj("Title").transform.localScale.x, 0.95f, 1.05f);
         Assert.NotEqual(1f, Obj("Start").transform.localScale.x);
 
-        Host.screenWidth = 600;
         Host.screenHeight = 960;
-        try { Load("Start"); }
+        try
+        {
+            Host.screenWidth = 600;
+            Load("Start");
+            Assert.Equal(tk2dCameraResolutionOverride.AutoScaleMode.FitWidth, Script<tk2dCamera>().resolutionOverride[0].autoScaleMode);
+            Host.screenWidth = 720;
+            Load("Start");
+            Assert.Equal(tk2dCameraResolutionOverride.AutoScaleMode.FitHeight, Script<tk2dCamera>().resolutionOverride[0].autoScaleMode);
+        }
         finally { Host.screenWidth = 960; Host.screenHeight = 640; }
-        Assert.Equal(tk2dCameraResolutionOverride.AutoScaleMode.FitWidth, Script<tk2dCamera>().resolutionOverride[0].autoScaleMode);
     }
 
     [Fact]

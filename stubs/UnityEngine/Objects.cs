@@ -232,8 +232,8 @@ namespace UnityEngine
 
     public class Camera : Component
     {
-        public float pixelWidth;
-        public float pixelHeight;
+        public int pixelWidth;
+        public int pixelHeight;
     }
 
     public class ParticleSystem : Component { }
