@@ -141,7 +141,7 @@ public class ScoreTests : GameTest
     public void J16_NearMisses()
     {
         Load("Game", "isguide", 1, "MySound", 1);
-        Enemy4 enemy = Put(Waves.enemy4, 2.5f, 0.65f);
+        Put(Waves.enemy4, 2.5f, 0.65f);
         Hold(2, 2);
         Hold(2, 2.6f);
         Assert.Equal(10, Score.score);
