@@ -16,21 +16,21 @@ public class Blood : MonoBehaviour
     public tk2dSprite dangerous;
     private tk2dSprite blood;
     public tk2dSprite start1;
-    bool a;
+    bool canWarn;
     public static bool isNewRecord;
     public Transform newrecord;
-    bool b;
-    bool c;
+    bool canPlayEndSound;
+    bool canGameOver;
     public static bool isCollider;
     public tk2dSprite sound;
     public tk2dSprite player;
     void Start()
     {
         isCollider = true;
-        b = true;
-        c = true;
+        canPlayEndSound = true;
+        canGameOver = true;
         isNewRecord = false;
-        a = true;
+        canWarn = true;
         blood = GetComponent<tk2dSprite>();
         // Starting health depends on the tutorial flag and the stored achievement: 25 below 1, 33
         // for 1 and 2, and 40 from 3 up. With isguide 0 it is always 40. Any other isguide value
@@ -147,9 +147,10 @@ public class Blood : MonoBehaviour
         StartCoroutine("MyStep1");
         GameObject.Find("Player").transform.position = new Vector3(2, 1.45f, -0.55f);
         GameObject.Find("Player").rigidbody.velocity = new Vector3(0, 0, 0);
-        // Resetting b and c lets the next death play the end sound and start Gameover again.
-        b = true;
-        c = true;
+        // Resetting canPlayEndSound and canGameOver lets the next death play the end sound and start
+        // Gameover again.
+        canPlayEndSound = true;
+        canGameOver = true;
         Score.score = 0;
         // Stops any pending Gameover so the revive panel does not reappear after reviving.
         StopCoroutine("Gameover");
@@ -330,15 +331,15 @@ public class Blood : MonoBehaviour
         StopCoroutine("MyStep1");
     }
     /// <summary>
-    /// b makes the end sound play only once per death. The revive panel appears 1 s later.
+    /// canPlayEndSound makes the end sound play only once per death. The revive panel appears 1 s later.
     /// </summary>
     IEnumerator Gameover()
     {
-        if (b)
+        if (canPlayEndSound)
         {
             Sound.Instance.EndSound();
             Sound.Instance.SoundSource3.Stop();
-            b = false;
+            canPlayEndSound = false;
         }
         yield return new WaitForSeconds(1);
         revive.gameObject.SetActive(true);
@@ -356,29 +357,29 @@ public class Blood : MonoBehaviour
     }
     void Update()
     {
-        // a latches so Warning starts once per drop to 10 or below. Starting it every frame would
+        // canWarn latches so Warning starts once per drop to 10 or below. Starting it every frame would
         // stack copies of the coroutine.
-        if (bleed <= 10 && a)
+        if (bleed <= 10 && canWarn)
         {
             dangerous.color = new Color(1, 1, 1, 1);
             StartCoroutine("Warning");
-            a = false;
+            canWarn = false;
         }
         if (bleed > 10)
         {
-            a = true;
+            canWarn = true;
             dangerous.color = new Color(1, 1, 1, 0);
             StopCoroutine("Warning");
             blood.color = new Color(1, 1, 1, 1);
         }
-        // c makes Gameover start only once. Setting bleed to exactly 0 keeps the bar scale from
+        // canGameOver makes Gameover start only once. Setting bleed to exactly 0 keeps the bar scale from
         // going negative.
-        if (bleed <= 0&&c)
+        if (bleed <= 0&&canGameOver)
         {
             
             StartCoroutine("Gameover");
             bleed = 0.0f;
-            c = false;
+            canGameOver = false;
         }
         // Caps refills at 40, the full bar width.
         if (bleed >=40)
