@@ -154,7 +154,7 @@ public class Blood : MonoBehaviour
         Score.score = 0;
         // Stops any pending Gameover so the revive panel does not reappear after reviving.
         StopCoroutine("Gameover");
-        EnemyTurnUp.a = false;
+        EnemyTurnUp.wavesStarted = false;
         StartCoroutine("MyBleed");
         Score.startTime = Time.time;
         EnemyTurnUp.speed = 0;

@@ -25,10 +25,10 @@ public class EnemyTurnUp : MonoBehaviour
     /// Setting this to false from elsewhere makes Update start MyStep1 once on the next frame, and
     /// Update then sets it back to true.
     /// </summary>
-    public static bool a = true;//生成敌人第二个阶段的判断值
+    public static bool wavesStarted = true;//生成敌人第二个阶段的判断值
 
     /// <summary>
-    /// Set by Chooseen to 0.1 per finished wave. The random waves divide their delays by (3 +
+    /// Set by ChooseWave to 0.1 per finished wave. The random waves divide their delays by (3 +
     /// speed), so a larger value means shorter gaps.
     /// </summary>
     public static float speed;//随着时间的增长敌人生成速度越来越快
@@ -183,7 +183,7 @@ public class EnemyTurnUp : MonoBehaviour
     /// Picks the next random wave and raises the pace. Each MyStep1 to MyStep5 calls this as its
     /// last statement, so the waves chain forever until Update stops them.
     /// </summary>
-    void Chooseen()
+    void ChooseWave()
     {
         count++;
         // Equal to 0.1 × count. For example, at count 10, speed is 1, and a 4.5 s base gap becomes
@@ -217,7 +217,7 @@ public class EnemyTurnUp : MonoBehaviour
     /// <summary>
     /// Fixed opening wave for returning players. It does not use speed, so its timing never
     /// changes. When it finishes, it hands over to MyStep1, which then enters the random chain
-    /// through Chooseen.
+    /// through ChooseWave.
     /// </summary>
     IEnumerator MyStep()
     {
@@ -388,7 +388,7 @@ public class EnemyTurnUp : MonoBehaviour
         a13.localPosition = new Vector3(12.8f, 0.84f, -0.55f);
         // The random choice is made only after the last spawn of this wave, so two random waves
         // never run at the same time.
-        Chooseen();  
+        ChooseWave();  
     }
     IEnumerator MyStep2()
     {
@@ -423,7 +423,7 @@ public class EnemyTurnUp : MonoBehaviour
         yield return new WaitForSeconds(1.5f / (3f + speed));
         Transform a9 = enemy10.Spawn().transform;
         a9.localPosition = new Vector3(12.8f, 0.75f, -0.55f);
-        Chooseen();
+        ChooseWave();
     }
     IEnumerator MyStep3()
     {
@@ -468,7 +468,7 @@ public class EnemyTurnUp : MonoBehaviour
         a12.localPosition = new Vector3(12.8f, 0.84f, -0.55f);
         Transform a13 = addbleed.Spawn().transform;
         a13.localPosition = new Vector3(12.8f, 4.5f, -0.55f);
-        Chooseen();
+        ChooseWave();
     }
     IEnumerator MyStep4()
     {
@@ -511,7 +511,7 @@ public class EnemyTurnUp : MonoBehaviour
         a11.localPosition = new Vector3(12.8f, 0.84f, -0.55f);
         Transform a12 = addbleed.Spawn().transform;
         a12.localPosition = new Vector3(12.8f, 1.4f, -0.55f);
-        Chooseen();
+        ChooseWave();
     }
     IEnumerator MyStep5()
     {
@@ -544,11 +544,11 @@ public class EnemyTurnUp : MonoBehaviour
         yield return new WaitForSeconds(1.5f / (3f + speed));
         Transform a9 = addbleed.Spawn().transform;
         a9.localPosition = new Vector3(12.8f, 1.4f, -0.55f);
-        Chooseen();
+        ChooseWave();
     }
     /// <summary>
     /// Checked every frame. Once Blood.bleed is at or below 0, all wave coroutines are stopped by
-    /// name on every frame. This also catches a wave that Chooseen, or flag a, starts in the same
+    /// name on every frame. This also catches a wave that ChooseWave, or wavesStarted, starts in the same
     /// frame.
     /// </summary>
     void Update()
@@ -566,12 +566,12 @@ public class EnemyTurnUp : MonoBehaviour
             StopCoroutine("MyStep5");
         }
              
-        // Runs even after health is gone. If a is set to false then, MyStep1 starts here and is
+        // Runs even after health is gone. If wavesStarted is set to false then, MyStep1 starts here and is
         // stopped again on the next frame.
-        if (a == false)
+        if (wavesStarted == false)
         {
             StartCoroutine("MyStep1");
-            a = true;
+            wavesStarted = true;
         }
 
         // Input.GetMouseButtonDown(0) also reports a single touch on Android. Resuming only while
