@@ -17,15 +17,15 @@ public class StartbuttonControl : MonoBehaviour
 
 	public tk2dSprite black;
 	
-	int statu,buzou;
+	int soundToggle,scaleDirection;
 	
 	
 	void Start()
 	{
 		black.gameObject.SetActive(false);
 		
-		buzou = 1;
-		statu = -1;
+		scaleDirection = 1;
+		soundToggle = -1;
 		
 		
 		titleScale = 0f;
@@ -57,7 +57,7 @@ public class StartbuttonControl : MonoBehaviour
 		yield return new WaitForSeconds(0.3f);
 		
 		// Flips every 0.3 s, so the Start button grows then shrinks by 0.01 per frame.
-		buzou *=-1;
+		scaleDirection *=-1;
 		
 		StartCoroutine("Mystep");
 	}
@@ -105,8 +105,8 @@ public class StartbuttonControl : MonoBehaviour
 	{
 		Sound.Instance.ClickSound();
 		
-		// statu is always -1, so this toggles MySound between 1 and -1.
-		PlayerPrefs.SetInt("MySound",PlayerPrefs.GetInt("MySound") * statu);
+		// soundToggle is always -1, so this toggles MySound between 1 and -1.
+		PlayerPrefs.SetInt("MySound",PlayerPrefs.GetInt("MySound") * soundToggle);
 		if(PlayerPrefs.GetInt("MySound")==1)
 		{
 			Sound.Instance.SoundSource1.Play();
@@ -152,7 +152,7 @@ public class StartbuttonControl : MonoBehaviour
 	void Update()
 	{
 		
-		GameObject.Find("Start").transform.localScale +=new Vector3(0.01f,0.01f,0) *buzou;
+		GameObject.Find("Start").transform.localScale +=new Vector3(0.01f,0.01f,0) *scaleDirection;
 		
 		GameObject.Find("chick").transform.Translate(Vector3.right * 4 *Time.deltaTime);
 		// Wraps the walking chick: reaching x 11.3 puts it back to about -8.7.
