@@ -7,9 +7,9 @@ public class Story : MonoBehaviour
 
 	public tk2dTextMesh font;
 	
-	string[] myfont;
+	string[] pieces;
 	
-	string mystring ;
+	string storyText ;
 	
 	
 	AudioSource SoundSource1;
@@ -26,7 +26,7 @@ public class Story : MonoBehaviour
 	{
 		SoundSource1 = gameObject.AddComponent <AudioSource>();
 		
-		mystring = "火、鸡、“、麦、克、”、做、了、一、个、梦、，、梦、见、自、己、被、抓" +
+		storyText = "火、鸡、“、麦、克、”、做、了、一、个、梦、，、梦、见、自、己、被、抓" +
 		"\n\n、住、了、要、在、感、恩、节、这、天、变、成、餐、盘、里、的、美、味、。"+
 		"\n\n、但、是、“、麦、克、”、不、想、被、杀、死、变、成、餐、盘、里、的、美、味、，"+
 		"\n\n、于、是、请、求、上、帝、帮、助、它、，、上、帝、答、应、它、，"+
@@ -47,12 +47,12 @@ public class Story : MonoBehaviour
 		
 		// Each piece is appended every 0.1 s for a typed-out effect; the line breaks sit at the
 		// start of a piece, so they arrive with the next character.
-		myfont = mystring.Split('、');
+		pieces = storyText.Split('、');
 		
-		for(int i=0; i< myfont.Length; i++)
+		for(int i=0; i< pieces.Length; i++)
 		{
 			yield return new WaitForSeconds(0.1f);
-			font.text += myfont[i];
+			font.text += pieces[i];
 		}
 		SoundSource1.Stop();
 		
