@@ -126,7 +126,7 @@ public class Sound : MonoBehaviour {
 		SoundSource2.Play();}
 	}
 	
-	float t;
+	float alpha;
 	bool isIdle = true;
 	
 	/// <summary>
@@ -134,7 +134,7 @@ public class Sound : MonoBehaviour {
 	/// </summary>
 	public void NearMiss()
 	{
-		t=1f;
+		alpha=1f;
 		nearmisstext.color = new Color(1, 1, 1,1);	
 		isIdle=false;
 		
@@ -142,13 +142,13 @@ public class Sound : MonoBehaviour {
 	
 	void Update()
 	{
-			if(isIdle == false && t >= 0)
+			if(isIdle == false && alpha >= 0)
 			{
-				nearmisstext.color = new Color(1, 1, 1, t);	
-				t-=0.04f;
+				nearmisstext.color = new Color(1, 1, 1, alpha);	
+				alpha-=0.04f;
 			}
-			// t starts at 0, so this keeps the text hidden until the first near miss.
-			if(t <=0)
+			// alpha starts at 0, so this keeps the text hidden until the first near miss.
+			if(alpha <=0)
 			{
 				nearmisstext.color = new Color(1, 1, 1, 0);	
 			}
