@@ -1,22 +1,22 @@
 using UnityEngine;
 						
 /// <summary>
-/// Near-miss state: check1 clears on touching the player, check2 arms when the player enters the
-/// zone, check3 allows one award per arming.
+/// Near-miss state: untouched clears on touching the player, enteredZone arms when the player
+/// enters the zone, canAward allows one award per arming.
 /// </summary>
 public class Enemy3 : MonoBehaviour {
-	bool check1;
-	bool check2;
-	bool check3;
+	bool untouched;
+	bool enteredZone;
+	bool canAward;
 
 	void Start(){
-		check1 = true;
-		check2 = false;
-		check3 = true;
+		untouched = true;
+		enteredZone = false;
+		canAward = true;
 	}
 	void OnTriggerEnter(Collider collision) {
 		if(collision.gameObject.tag == "Player"){
-			check1 = false;		
+			untouched = false;		
 		}
 	}
 
@@ -27,29 +27,29 @@ public class Enemy3 : MonoBehaviour {
 						
 			// Flags are reset before Recycle so a reused instance starts unarmed and untouched.
 			if (transform.localPosition.x < -4){
-				check1 = true;
-				check2 = false;
-				check3 = true;
+				untouched = true;
+				enteredZone = false;
+				canAward = true;
 				transform.Recycle();		
 			}
 		
 			if (Player.PlayerPosition.x - transform.localPosition.x > -1.87f){
 				if (Player.PlayerPosition.x - transform.localPosition.x < 2.43f){
 					if (Player.PlayerPosition.y - transform.localPosition.y < 2){
-						check2 = true;
-						check3 = true;
+						enteredZone = true;
+						canAward = true;
 					}
 				}
 			}
 		
-			if(check1 && check2 && check3){
+			if(untouched && enteredZone && canAward){
 				// Player must climb more than 2 above the obstacle after entering the zone; the
-				// award then disarms via check3.
+				// award then disarms via canAward.
 				if (Player.PlayerPosition.y - transform.localPosition.y > 2){
 					Score.score += 20;
 
 					GameObject.Find ("20").transform.localPosition = new Vector3(Player.PlayerPosition.x-0.4f, Player.PlayerPosition.y, -0.6f);
-					check3 = false;
+					canAward = false;
 					Sound.Instance.NearMissSound();
 					Sound.Instance.NearMiss();
 

@@ -4,18 +4,18 @@ using UnityEngine;
 /// Same near-miss scheme as Enemy3 with a narrower zone and a 10-point award.
 /// </summary>
 public class Enemy4 : MonoBehaviour {
-	bool check1;
-	bool check2;
-	bool check3;
+	bool untouched;
+	bool enteredZone;
+	bool canAward;
 
 	void Start () {
-		check1 = true;
-		check2 = false;
-		check3 = true;
+		untouched = true;
+		enteredZone = false;
+		canAward = true;
 	}
 	void OnTriggerEnter(Collider collision) {
 		if(collision.gameObject.tag == "Player"){
-			check1 = false;		
+			untouched = false;		
 		}
 	}
 
@@ -28,17 +28,17 @@ public class Enemy4 : MonoBehaviour {
 			// Recycled at x below -2; the flags return to their Start values first so reuse begins
 			// clean.
 			if (transform.localPosition.x < -2){
-				check1 = true;
-				check2 = false;
-				check3 = true;
+				untouched = true;
+				enteredZone = false;
+				canAward = true;
 				transform.Recycle();		
 			}
 		
 			if (Player.PlayerPosition.x - transform.localPosition.x > -1.35f){
 				if (Player.PlayerPosition.x - transform.localPosition.x < 0.7f){
 					if (Player.PlayerPosition.y - transform.localPosition.y < 1.85f){
-						check2 = true;
-						check3 = true;
+						enteredZone = true;
+						canAward = true;
 					}
 				}
 			}
@@ -46,12 +46,12 @@ public class Enemy4 : MonoBehaviour {
 			// The 1.8 exit height sits under the 1.85 zone ceiling, so a y gap between the two
 			// arms and awards in one frame.
 			if (Player.PlayerPosition.y - transform.localPosition.y > 1.8f &&
-			    check1 && check2 && check3) {
+			    untouched && enteredZone && canAward) {
 					Score.score += 10;
 					GameObject.Find ("10").transform.localPosition = new Vector3(Player.PlayerPosition.x -0.4f, 
 					                                                         Player.PlayerPosition.y, 
 					                                                         -0.6f);
-					check3 = false;
+					canAward = false;
 					Sound.Instance.NearMiss();
 					Sound.Instance.NearMissSound();
 

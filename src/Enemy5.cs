@@ -1,21 +1,21 @@
 using UnityEngine;
 						
 /// <summary>
-/// Flag roles differ here: check2 clears on touch, check1 and check3 arm inside a circular zone.
+/// The zone here is a circle: untouched clears on touch, enteredZone and canAward arm inside it.
 /// </summary>
 public class Enemy5 : MonoBehaviour {
-	bool check1;
-	bool check2;
-	bool check3;
+	bool enteredZone;
+	bool untouched;
+	bool canAward;
 	
 	void Start () {
-		check1 = false;
-		check2 = true;
-		check3 = false;
+		enteredZone = false;
+		untouched = true;
+		canAward = false;
 	}
 	void OnTriggerEnter(Collider collision) {
 		if(collision.gameObject.tag == "Player"){
-			check2 = false;		
+			untouched = false;		
 		}
 	}
 
@@ -25,9 +25,9 @@ public class Enemy5 : MonoBehaviour {
 			transform.Translate (Vector3.left * (3 + EnemyTurnUp.speed) * Time.deltaTime);
 						
 			if (transform.localPosition.x < -2){
-				check1 = false;
-				check2 = true;
-				check3 = false;
+				enteredZone = false;
+				untouched = true;
+				canAward = false;
 
 				transform.Recycle();		
 			}
@@ -36,11 +36,11 @@ public class Enemy5 : MonoBehaviour {
 			// gives 8, which is outside.
 			if (Mathf.Pow((Player.PlayerPosition.x - transform.localPosition.x), 2) + 
 			    Mathf.Pow((Player.PlayerPosition.y - transform.localPosition.y), 2) < 8){
-						check1 = true;
-						check3 = true;
+						enteredZone = true;
+						canAward = true;
 			}
 		
-			if(check2 && check1 && check3){  
+			if(untouched && enteredZone && canAward){  
 				// Leaving the circle in any direction counts, unlike the height-only exit of the
 				// other obstacles.
 				if (Mathf.Pow((Player.PlayerPosition.x - transform.localPosition.x), 2) + 
@@ -48,7 +48,7 @@ public class Enemy5 : MonoBehaviour {
 					Score.score += 20;
 					GameObject.Find ("20").transform.localPosition = new Vector3(Player.PlayerPosition.x -0.4f, 
 					                                                         Player.PlayerPosition.y - 0.4f, -0.6f);
-					check3 = false;
+					canAward = false;
 					Sound.Instance.NearMiss();
 					Sound.Instance.NearMissSound();
 

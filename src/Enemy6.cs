@@ -4,18 +4,18 @@ using UnityEngine;
 /// Near miss passing either above or below: the zone is a box, and leaving it vertically awards 30.
 /// </summary>
 public class Enemy6 : MonoBehaviour {
-	bool check1;
-	bool check2;
-	bool check3;
+	bool untouched;
+	bool enteredZone;
+	bool canAward;
 
 	void Start () {
-		check1 = true;
-		check2 = false;
-		check3 = true;
+		untouched = true;
+		enteredZone = false;
+		canAward = true;
 	}
 	void OnTriggerEnter(Collider collision) {
 		if(collision.gameObject.tag == "Player"){
-			check1 = false;
+			untouched = false;
 		}
 	}
 
@@ -26,9 +26,9 @@ public class Enemy6 : MonoBehaviour {
 			transform.Translate (Vector3.left * (3 + EnemyTurnUp.speed) * Time.deltaTime);
 			
 			if (transform.localPosition.x < -2){
-				check1 = true;
-				check2 = false;
-				check3 = true;
+				untouched = true;
+				enteredZone = false;
+				canAward = true;
 				transform.Recycle();
 				
 			}
@@ -39,8 +39,8 @@ public class Enemy6 : MonoBehaviour {
 				if (Player.PlayerPosition.x - transform.localPosition.x < 0.6f){
 					if (Player.PlayerPosition.y - transform.localPosition.y > -0.8f){
 						if (Player.PlayerPosition.y - transform.localPosition.y < 1.8f){
-							check2 = true;
-							check3 = true;
+							enteredZone = true;
+							canAward = true;
 						}
 					}
 				}
@@ -50,11 +50,11 @@ public class Enemy6 : MonoBehaviour {
 			// once.
 			if (Player.PlayerPosition.y - transform.localPosition.y > 1.8f ||
 			    Player.PlayerPosition.y - transform.localPosition.y < -0.8f){
-				if(check1 && check2 && check3) {
+				if(untouched && enteredZone && canAward) {
 					Score.score += 30;
 					GameObject.Find ("30").transform.localPosition = new Vector3(Player.PlayerPosition.x -0.4f, 
 					                                                         Player.PlayerPosition.y, -0.6f);
-					check3 = false;
+					canAward = false;
 					Sound.Instance.NearMiss();
 					Sound.Instance.NearMissSound();
 					if (Player.nearmisscount < PlayerPrefs.GetInt("NearMiss")) {

@@ -5,19 +5,19 @@ using UnityEngine;
 /// </summary>
 public class Enemy7 : MonoBehaviour {
 	bool up;
-	bool check1;
-	bool check2;
-	bool check3;
+	bool untouched;
+	bool enteredZone;
+	bool canAward;
 	
 	void Start () {
 		up = true;
-		check1 = true;
-		check2 = false;
-		check3 = true;
+		untouched = true;
+		enteredZone = false;
+		canAward = true;
 	}
 	void OnTriggerEnter(Collider collision) {
 		if(collision.gameObject.tag == "Player"){
-			check1 = false;		
+			untouched = false;		
 		}
 	}
 
@@ -28,9 +28,9 @@ public class Enemy7 : MonoBehaviour {
 			transform.Translate (Vector3.left * (3 + EnemyTurnUp.speed) * Time.deltaTime);
 			
 			if (transform.localPosition.x < -2){
-				check1 = true;
-				check2 = false;
-				check3 = true;
+				untouched = true;
+				enteredZone = false;
+				canAward = true;
 				transform.Recycle();
 				
 			}
@@ -57,8 +57,8 @@ public class Enemy7 : MonoBehaviour {
 				if (Player.PlayerPosition.x - transform.localPosition.x < 0.6f){
 					if (Player.PlayerPosition.y - transform.localPosition.y > -0.8f){
 						if (Player.PlayerPosition.y - transform.localPosition.y < 1.8f){
-							check2 = true;
-							check3 = true;
+							enteredZone = true;
+							canAward = true;
 						}
 					}
 				}
@@ -66,11 +66,11 @@ public class Enemy7 : MonoBehaviour {
 			
 			if (Player.PlayerPosition.y - transform.localPosition.y > 1.8f ||
 			    Player.PlayerPosition.y - transform.localPosition.y < -0.8f){
-				if(check1 && check2 && check3) {
+				if(untouched && enteredZone && canAward) {
 					Score.score += 40;
 					GameObject.Find ("40").transform.localPosition = new Vector3(Player.PlayerPosition.x -0.4f, 
 					                                                         Player.PlayerPosition.y, -0.6f);
-					check3 = false;
+					canAward = false;
 					Sound.Instance.NearMiss();
 					Sound.Instance.NearMissSound();
 					if (Player.nearmisscount < PlayerPrefs.GetInt("NearMiss")) {

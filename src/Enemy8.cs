@@ -5,19 +5,19 @@ using UnityEngine;
 /// </summary>
 public class Enemy8 : MonoBehaviour {
 	float rotates;
-	bool check1;
-	bool check2;
-	bool check3;
+	bool untouched;
+	bool enteredZone;
+	bool canAward;
 	
 	void Start () {
 		rotates = 0;
-		check1 = true;
-		check2 = false;
-		check3 = true;
+		untouched = true;
+		enteredZone = false;
+		canAward = true;
 	}
 	void OnTriggerEnter(Collider collision) {
 		if(collision.gameObject.tag == "Player"){
-			check1 = false;		
+			untouched = false;		
 		}
 	}
 
@@ -30,9 +30,9 @@ public class Enemy8 : MonoBehaviour {
 		rigidbody.velocity = new Vector3(-8, 0, 0);
 		
 		if (transform.localPosition.x < -2){
-			check1 = true;
-			check2 = false;
-			check3 = true;
+			untouched = true;
+			enteredZone = false;
+			canAward = true;
 			transform.Recycle();
 			
 		}
@@ -41,8 +41,8 @@ public class Enemy8 : MonoBehaviour {
 			if (Player.PlayerPosition.x - transform.localPosition.x < 0.8f){
 				if (Player.PlayerPosition.y - transform.localPosition.y > -0.7f){
 					if (Player.PlayerPosition.y - transform.localPosition.y < 0.7f){
-						check2 = true;
-						check3 = true;
+						enteredZone = true;
+						canAward = true;
 					}
 				}
 			}
@@ -50,11 +50,11 @@ public class Enemy8 : MonoBehaviour {
 		
 		if (Player.PlayerPosition.y - transform.localPosition.y > 0.7f ||
 		    Player.PlayerPosition.y - transform.localPosition.y < -0.7f){
-			if(check1 && check2 && check3) {
+			if(untouched && enteredZone && canAward) {
 				Score.score += 50;
 				GameObject.Find ("50").transform.localPosition = new Vector3(Player.PlayerPosition.x -0.4f, 
 				                                                         Player.PlayerPosition.y, -0.6f);
-				check3 = false;
+				canAward = false;
 				Sound.Instance.NearMiss();
 				Sound.Instance.NearMissSound();
 				if (Player.nearmisscount < PlayerPrefs.GetInt("NearMiss")) {

@@ -5,21 +5,21 @@ using UnityEngine;
 /// </summary>
 public class Enemy9 : MonoBehaviour {
 	tk2dSpriteAnimator anim;
-	bool check1;
-	bool check2;
-	bool check3;
+	bool untouched;
+	bool enteredZone;
+	bool canAward;
 	
 	void Start () {
 		anim = GetComponent<tk2dSpriteAnimator>();
 		anim.Play("Enemy9");
-		check1 = true;
-		check2 = false;
-		check3 = true;
+		untouched = true;
+		enteredZone = false;
+		canAward = true;
 	}
 
 	void OnTriggerEnter(Collider collision) {
 		if(collision.gameObject.tag == "Player"){
-			check1 = false;		
+			untouched = false;		
 		}
 	}
 	
@@ -29,28 +29,28 @@ public class Enemy9 : MonoBehaviour {
 			transform.Translate (Vector3.left * (3 + EnemyTurnUp.speed) * Time.deltaTime);
 			
 			if (transform.localPosition.x < -2){
-				check1 = true;
-				check2 = false;
-				check3 = true;
+				untouched = true;
+				enteredZone = false;
+				canAward = true;
 				transform.Recycle();		
 			}
 			
 			if (Player.PlayerPosition.x - transform.localPosition.x > -0.7f){
 				if (Player.PlayerPosition.x - transform.localPosition.x < 0.7f){
 					if (Player.PlayerPosition.y - transform.localPosition.y < 1.1){
-						check2 = true;
-						check3 = true;
+						enteredZone = true;
+						canAward = true;
 					}
 				}
 			}
 			
-			if(check1 && check2 && check3){
+			if(untouched && enteredZone && canAward){
 				// Scores 30 when the player rises more than 1.1 above it after entering the zone.
 				if (Player.PlayerPosition.y - transform.localPosition.y > 1.1){
 					Score.score += 30;
 					GameObject.Find ("30").transform.localPosition = new Vector3(Player.PlayerPosition.x -0.4f, 
 					                                                         Player.PlayerPosition.y, -0.6f);
-					check3 = false;
+					canAward = false;
 					Sound.Instance.NearMissSound();
 					Sound.Instance.NearMiss();
 					if (Player.nearmisscount < PlayerPrefs.GetInt("NearMiss")) {
