@@ -4,13 +4,13 @@ using UnityEngine;
 /// Bobbing obstacle using the box near-miss test of Enemy6, worth 40.
 /// </summary>
 public class Enemy7 : MonoBehaviour {
-	bool up;
+	bool movingDown;
 	bool untouched;
 	bool enteredZone;
 	bool canAward;
 	
 	void Start () {
-		up = true;
+		movingDown = true;
 		untouched = true;
 		enteredZone = false;
 		canAward = true;
@@ -34,22 +34,21 @@ public class Enemy7 : MonoBehaviour {
 				transform.Recycle();
 				
 			}
-			// Here up means moving down; the names are inverted relative to direction.
-			if(up){
+			if(movingDown){
 				transform.Translate (Vector3.down * 1 * Time.deltaTime);
 			}
 			
-			if (!up){
+			if (!movingDown){
 				transform.Translate (Vector3.up  * 1 * Time.deltaTime);
 			}
 			
 			// Reversal at y 4 and y 2 keeps the bob between those heights at 1 unit per second.
 			if (transform.localPosition.y >= 4){
-				up = true;
+				movingDown = true;
 			}
 			
 			if (transform.localPosition.y <= 2){
-				up = false;
+				movingDown = false;
 			}
 			
 			// The box is measured from the current bobbing position, so the zone moves with it.
